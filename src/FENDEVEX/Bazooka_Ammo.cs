@@ -315,10 +315,9 @@ namespace FENDEVEX
 
 		private void InstantiateBullet()
 		{
-			// Bullet scripts find Bazooka_Master through transform.parent in their Start.
-			// Parenting in the same frame as Instantiate makes the parent exist before their Start
-			// runs.
-			GameObject currentBullet = (GameObject)Instantiate(bullet, myTransform.position, myTransform.rotation);
+			// Bullet scripts find Bazooka_Master through transform.parent, Bazooka_BulletRigidbody
+			// in its OnEnable, which runs inside Instantiate, so the bullet is parented there.
+			GameObject currentBullet = (GameObject)Instantiate(bullet, myTransform.position, myTransform.rotation, myTransform);
 
 			currentBullet.transform.parent = myTransform;
 			// Set after parenting, so the position is relative to the bazooka.
