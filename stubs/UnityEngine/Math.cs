@@ -69,10 +69,6 @@ namespace UnityEngine
         {
             Vector3 f = forward.normalized;
             Vector3 r = Vector3.Cross(Vector3.up, f).normalized;
-            if (r.magnitude == 0)
-            {
-                r = new Vector3(1, 0, 0);
-            }
             Vector3 u = Vector3.Cross(f, r);
             float trace = r.x + u.y + f.z, s;
             if (trace > 0)
