@@ -99,8 +99,13 @@ public class BazookaTests : LevelTest
         Assert.Equal(1, Count("Reload triggered"));
 
         Engine.Run(2);
-        Engine.Set(Ammo, "ammoName", "Shell");
+        Box.ammoCurrentCarried = 0;
         Press(KeyCode.Mouse0);
+        Press(KeyCode.R);
+        Assert.False(Master.IsReloading);
+
+        Box.ammoCurrentCarried = 2;
+        Engine.Set(Ammo, "ammoName", "Shell");
         Press(KeyCode.R);
         Assert.False(Master.IsReloading);
     }
