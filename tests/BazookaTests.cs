@@ -143,8 +143,8 @@ public class BazookaTests : LevelTest
         crate.AddComponent<Rigidbody>().useGravity = false;
         far.AddComponent<Enemy_TakeDamage>();
         var hits = new List<Transform>();
-        Master.OnHitDefault += (position, hit) => hits.Add(hit);
         GameObject rocket = HeldRocket;
+        rocket.GetComponent<BazookaBullet_Master>().OnHitDefault += (position, hit) => hits.Add(hit);
 
         Press(KeyCode.Mouse0);
         Engine.Run(0.5f);
@@ -163,6 +163,27 @@ public class BazookaTests : LevelTest
         Assert.True(rocket != null);
         Engine.Run(0.1f);
         Assert.True(rocket == null);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void B4_OnlyTheRocketThatHitsActsAndOncePerEnemy()
+    {
+        // The zombie, with two colliders, stands far off and the rocket flies straight, so that a
+        // reloaded rocket is held when the first one hits.
+        level.zombie.transform.position = new Vector3(-6, 1, 250);
+        level.zombie.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+        Engine.Set(level.zombie.GetComponent<Enemy_TakeDamage>(), "health", 250);
+        HeldRocket.GetComponent<Rigidbody>().useGravity = false;
+        Press(KeyCode.Mouse0);
+        Press(KeyCode.R);
+        Engine.Run(2);
+        GameObject held = HeldRocket;
+        Engine.Run(1);
+
+        Assert.Equal(1, Count("instantiated RocketExplosion(Clone)"));
+        Assert.True(held.GetComponent<Renderer>().enabled);
+        Assert.Equal(150, Field<int>(level.zombie.GetComponent<Enemy_TakeDamage>(), "health"));
         NoExceptions();
     }
 

@@ -100,6 +100,8 @@ public class NazillaTests : LevelTest
             Assert.Equal(0, dead);
 
             damage.ProcessDamage(4999);
+            damage.ProcessDamage(1);
+            Assert.Equal(1, weak);
             Assert.Equal(1, dead);
             Assert.True(GameObject.Find("Fireworks").activeSelf);
             Assert.Equal(1, Count("instantiated DeathYell(Clone)"));

@@ -10,6 +10,10 @@ namespace FENDEVEX
 		public delegate void GeneralEventHandler();
 		public event GeneralEventHandler OnBulletLaunched;							//The rocket has left the bazooka.
 
+		public delegate void HitEventHandler(Vector3 hitPosition, Transform hitTransform);
+		public event HitEventHandler OnHitDefault;									//This rocket hit anything.
+		public event HitEventHandler OnHitEnemy;									//An enemy is within this rocket's blast.
+
 
 
 
@@ -18,6 +22,28 @@ namespace FENDEVEX
 			if(OnBulletLaunched != null)
 			{
 				OnBulletLaunched();
+			}
+		}
+
+
+
+
+		public void CallEventHitDefault(Vector3 hitPosition, Transform hitTransform)
+		{
+			if(OnHitDefault != null)
+			{
+				OnHitDefault(hitPosition, hitTransform);
+			}
+		}
+
+
+
+
+		public void CallEventHitEnemy(Vector3 hitPosition, Transform hitTransform)
+		{
+			if(OnHitEnemy != null)
+			{
+				OnHitEnemy(hitPosition, hitTransform);
 			}
 		}
 }

@@ -9,7 +9,7 @@ namespace FENDEVEX
 
 	{
 		private Transform myTransform;											//References this object's transform component.
-		private Bazooka_Master bazookaMasterScript;								//References the master script of the gun that is being used.
+		private BazookaBullet_Master bulletMasterScript;							//References this bullet's own master script, which raises only its own hits.
 	
 		[SerializeField]
 		private int damage;														//The amount of damage the bullet will deal to enemies.
@@ -21,7 +21,7 @@ namespace FENDEVEX
 		{
 			SetInitialReferences();
 
-			bazookaMasterScript.OnHitEnemy += ApplyDamage;						//Used to deal with colliding with enemies.
+			bulletMasterScript.OnHitEnemy += ApplyDamage;						//Used to deal with colliding with enemies.
 		}
 
 
@@ -29,7 +29,7 @@ namespace FENDEVEX
 
 		private void OnDestroy()
 		{
-			bazookaMasterScript.OnHitEnemy -= ApplyDamage;
+			bulletMasterScript.OnHitEnemy -= ApplyDamage;
 		}
 
 
@@ -38,9 +38,7 @@ namespace FENDEVEX
 		private void SetInitialReferences()
 		{
 			myTransform = transform;
-			// The master is cached in Start while the bullet is still parented to the bazooka. It
-			// stays subscribed to that gun after launch clears the parent.
-			bazookaMasterScript = myTransform.parent.GetComponent<Bazooka_Master>();
+			bulletMasterScript = GetComponent<BazookaBullet_Master>();
 		}
 
 

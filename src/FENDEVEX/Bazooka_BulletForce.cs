@@ -9,7 +9,7 @@ namespace FENDEVEX
 
 	{
 		private Transform myTransform;											//References this object's transform component.
-		private Bazooka_Master bazookaMasterScript;								//References the master script of the gun that is being used.
+		private BazookaBullet_Master bulletMasterScript;							//References this bullet's own master script, which raises only its own hits.
 
 		[SerializeField]
 		private float blastForce;												//Determines how much force an explosion will have on objects that are hit by it.
@@ -23,7 +23,7 @@ namespace FENDEVEX
 		{
 			SetInitialReferences();
 
-			bazookaMasterScript.OnHitEnemy += ApplyBlastForce;					//Used to ensure that the last enemy a bullet has hit is checked. 
+			bulletMasterScript.OnHitEnemy += ApplyBlastForce;					//Used to ensure that the last enemy a bullet has hit is checked. 
 																				//This may impact performance but it does give a bit more realism.
 		}
 
@@ -32,7 +32,7 @@ namespace FENDEVEX
 
 		private void OnDestroy()
 		{
-			bazookaMasterScript.OnHitEnemy -= ApplyBlastForce;
+			bulletMasterScript.OnHitEnemy -= ApplyBlastForce;
 		}
 
 
@@ -41,25 +41,22 @@ namespace FENDEVEX
 		private void SetInitialReferences()
 		{
 			myTransform = transform;
-			bazookaMasterScript = myTransform.parent.GetComponent<Bazooka_Master>();
+			bulletMasterScript = GetComponent<BazookaBullet_Master>();
 		}
 
 
 
 
 		/// <summary>
-		/// Runs for every enemy collider reported by the blast, using the rocket's own position at
-		/// the time of the event.
+		/// Runs for every enemy reported by the blast, using the rocket's own position at the time
+		/// of the event.
 		/// </summary>
 		private void ApplyBlastForce(Vector3 hitPosition, Transform hitTransform)
 		{
 			if(hitTransform.GetComponent<Rigidbody>() != null)						//If the bullet hits something with a rigidbody then 
 			{
-				// The heading is not normalised, so the push grows with distance from the rocket
-				// to the target's pivot. For example, 2 units away with blastForce 10 gives an
-				// impulse of magnitude 20.
 				Vector3 heading = hitTransform.position - myTransform.position;		//All objects will be pushed back from the impact.
-				hitTransform.GetComponent<Rigidbody>().AddForce(heading * blastForce, ForceMode.Impulse);	//Other ForcedMode types are available. Experiemnt w/ them 
+				hitTransform.GetComponent<Rigidbody>().AddForce(heading.normalized * blastForce, ForceMode.Impulse);	//Other ForcedMode types are available. Experiemnt w/ them 
 																											//for a full understanding.
 			}
 		}

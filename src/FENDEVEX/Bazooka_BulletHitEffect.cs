@@ -6,7 +6,7 @@ namespace FENDEVEX
 
 	{
 		private Transform myTransform;											//References this object's transform component.
-		private Bazooka_Master bazookaMasterScript;								//References the master script of the gun that is being used.
+		private BazookaBullet_Master bulletMasterScript;							//References this bullet's own master script, which raises only its own hits.
 
 		[SerializeField]
 		private GameObject explosionPrefab;										//The prefab that is spawned when the bullet hits.
@@ -18,7 +18,7 @@ namespace FENDEVEX
 		{
 			SetInitialReferences();
 
-			bazookaMasterScript.OnHitDefault += SpawnExplosionPrefab;			//Spawns the explosion wherever the bullet hits.
+			bulletMasterScript.OnHitDefault += SpawnExplosionPrefab;			//Spawns the explosion wherever the bullet hits.
 		}
 
 
@@ -26,7 +26,7 @@ namespace FENDEVEX
 
 		private void OnDestroy()
 		{
-			bazookaMasterScript.OnHitDefault -= SpawnExplosionPrefab;
+			bulletMasterScript.OnHitDefault -= SpawnExplosionPrefab;
 		}
 
 
@@ -35,7 +35,7 @@ namespace FENDEVEX
 		private void SetInitialReferences()
 		{
 			myTransform = transform;
-			bazookaMasterScript = myTransform.parent.GetComponent<Bazooka_Master>();
+			bulletMasterScript = GetComponent<BazookaBullet_Master>();
 		}
 
 

@@ -6,7 +6,7 @@ namespace FENDEVEX
 
 	{
 		private Transform myTransform;											//References this object's transform component.
-		private Bazooka_Master bazookaMasterScript;								//References the master script of the gun that is being used.
+		private BazookaBullet_Master bulletMasterScript;							//References this bullet's own master script, which raises only its own launch and hits.
 
 		[SerializeField]
 		private GameObject particleTrail;										//The trail that is attached to the bullet. 
@@ -22,9 +22,8 @@ namespace FENDEVEX
 		{
 			SetInitialReferences();
 
-			// Every bullet still subscribed to this master receives each later shot as well.
-			bazookaMasterScript.OnPlayerInputBazooka += ActivateParticleSystem;	//Ensures that the particle buttonssystem is activated when the bullet is launched.
-			bazookaMasterScript.OnHitDefault += DeactivateParticleSystem;		//Ensures that the particle buttonssystem is de-activated when the bullet is hits something.
+			bulletMasterScript.OnBulletLaunched += ActivateParticleSystem;		//Ensures that the particle buttonssystem is activated when the bullet is launched.
+			bulletMasterScript.OnHitDefault += DeactivateParticleSystem;		//Ensures that the particle buttonssystem is de-activated when the bullet is hits something.
 		}
 
 
@@ -32,8 +31,8 @@ namespace FENDEVEX
 
 		private void OnDestroy()
 		{
-			bazookaMasterScript.OnPlayerInputBazooka -= ActivateParticleSystem;
-			bazookaMasterScript.OnHitDefault -= DeactivateParticleSystem;
+			bulletMasterScript.OnBulletLaunched -= ActivateParticleSystem;
+			bulletMasterScript.OnHitDefault -= DeactivateParticleSystem;
 		}
 
 
@@ -42,7 +41,7 @@ namespace FENDEVEX
 		private void SetInitialReferences()
 		{
 			myTransform = transform;
-			bazookaMasterScript = myTransform.parent.GetComponent<Bazooka_Master>();
+			bulletMasterScript = GetComponent<BazookaBullet_Master>();
 		}
 
 

@@ -6,7 +6,7 @@ namespace FENDEVEX
 
 	{
 		private Transform myTransform;											//References this object's transform component.
-		private Bazooka_Master bazookaMasterScript;								//References the master script of the gun that is being used.
+		private BazookaBullet_Master bulletMasterScript;							//References this bullet's own master script, which raises only its own hits.
 		private Renderer[] myRenderers;											//References this object's renderers.
 
 
@@ -16,7 +16,7 @@ namespace FENDEVEX
 		{
 			SetInititalReferences();
 
-			bazookaMasterScript.OnHitDefault += DisableMyRenderers;				//Only disables the mesh not the main particle system. 
+			bulletMasterScript.OnHitDefault += DisableMyRenderers;				//Only disables the mesh not the main particle system. 
 																				//This is more important if you are using particles accross multiple guns.
 		}
 
@@ -25,7 +25,7 @@ namespace FENDEVEX
 
 		private void OnDestroy()
 		{
-			bazookaMasterScript.OnHitDefault -= DisableMyRenderers;				//Unsubscribing the method.
+			bulletMasterScript.OnHitDefault -= DisableMyRenderers;				//Unsubscribing the method.
 		}
 
 
@@ -34,7 +34,7 @@ namespace FENDEVEX
 		private void SetInititalReferences()
 		{
 			myTransform = transform;
-			bazookaMasterScript = myTransform.parent.GetComponent<Bazooka_Master>();
+			bulletMasterScript = GetComponent<BazookaBullet_Master>();
 		}
 
 

@@ -110,17 +110,19 @@ namespace FENDEVEX
 			{
 				hasStruck = true;
 
-				bazookaMasterScript.CallEventHitDefault(col.contacts[0].point, col.transform);		//This is so the particle and sound effects can be triggered.
+				GetComponent<BazookaBullet_Master>().CallEventHitDefault(col.contacts[0].point, col.transform);		//This is so the particle and sound effects can be triggered.
 
 
 				// The sphere is centred on the first contact point and includes the collider hit
-				// directly. An enemy with several colliders is reported once per collider.
+				// directly. An enemy with several colliders is reported once.
 				hitColliders = Physics.OverlapSphere(col.contacts[0].point, blastRadius);
+				List<Transform> enemiesHit = new List<Transform>();
 				foreach (Collider hits in hitColliders) 
 				{
-					if(hits.transform.CompareTag(GameManager_TagReferences._enemyTag))
+					if(hits.transform.CompareTag(GameManager_TagReferences._enemyTag) && !enemiesHit.Contains(hits.transform))
 					{
-						bazookaMasterScript.CallEventHitEnemy(hit.point, hits.transform);
+						enemiesHit.Add(hits.transform);
+						GetComponent<BazookaBullet_Master>().CallEventHitEnemy(col.contacts[0].point, hits.transform);
 					}
 				}
 

@@ -17,10 +17,6 @@ namespace FENDEVEX
 		public delegate void AmmoEventHandler(int currentAmmo, int carriedAmmo);
 		public event AmmoEventHandler OnAmmoChanged;								//The magazine or the carried ammo changed.
 
-		public delegate void HitEventHandler(Vector3 hitPosition, Transform hitTransform);
-		public event HitEventHandler OnHitDefault;									//The rocket hit anything.
-		public event HitEventHandler OnHitEnemy;									//An enemy is within the rocket's blast.
-
 		public bool IsReloading;													//A reload is running.
 		public bool BazookaIsLoaded;												//A rocket is ready to fire.
 
@@ -76,28 +72,6 @@ namespace FENDEVEX
 			if(OnAmmoChanged != null)
 			{
 				OnAmmoChanged(currentAmmo, carriedAmmo);
-			}
-		}
-
-
-
-
-		public void CallEventHitDefault(Vector3 hitPosition, Transform hitTransform)
-		{
-			if(OnHitDefault != null)
-			{
-				OnHitDefault(hitPosition, hitTransform);
-			}
-		}
-
-
-
-
-		public void CallEventHitEnemy(Vector3 hitPosition, Transform hitTransform)
-		{
-			if(OnHitEnemy != null)
-			{
-				OnHitEnemy(hitPosition, hitTransform);
 			}
 		}
 }

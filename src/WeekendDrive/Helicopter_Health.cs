@@ -26,8 +26,8 @@ namespace WeekendDrive{
         }
 
         /// <summary>
-        /// Health is clamped at zero, but every hit at or below zero raises the destroy event
-        /// again.
+        /// Health is clamped at zero, and the first hit that reaches zero raises the destroy
+        /// event; later hits are no longer counted.
         /// </summary>
         void DeductHealth (int damage) 
         {
@@ -35,6 +35,7 @@ namespace WeekendDrive{
 
             if (health <= 0) {
                 health = 0;
+                helicopterMaster.EventDeductHealth -= DeductHealth;
 
                 helicopterMaster.CallEventHelicopterDestroy ();
             }

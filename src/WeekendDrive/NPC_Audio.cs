@@ -23,7 +23,6 @@ namespace WeekendDrive{
             LevelStartVoice ();
 
             Nazilla_Health.nazillaDeadEvent += NazillaDead;
-            // This event is raised on every hit below 5000 health, so the line can repeat.
             Nazilla_Health.nazillaWeakEvent += NazillaHealthHalf;
         }
 

@@ -65,14 +65,15 @@ namespace WeekendDrive{
 
         void CheckHealth ()
         {
-            // Raised on every hit below 5000, not just once when health first drops under half.
-            if (health < 5000 && nazillaWeakEvent != null) {
+            // Raised once, on the first hit below 5000.
+            if (health < 5000 && !isWeak && nazillaWeakEvent != null) {
+                isWeak = true;
                 nazillaWeakEvent ();
             }
 
-            // Hits arriving after zero but before the delayed destroy run victory and fireworks
-            // again.
             if (health <= 0) {
+                // Hits arriving before the delayed destroy are no longer counted.
+                nazillaMasterScript.OnDeductHealth -= DeductHealth;
 
                 if (nazillaDeadEvent != null) {
                     nazillaDeadEvent ();
@@ -126,6 +127,8 @@ namespace WeekendDrive{
         [SerializeField] GameObject deathYell;
 
         [SerializeField] int health = 10000;
+
+        bool isWeak;
 
         #endregion
     }
