@@ -17,7 +17,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B1_Mouse0LaunchesTheLoadedRocket()
+    public void Mouse0LaunchesTheLoadedRocket()
     {
         GameObject rocket = HeldRocket;
         Press(KeyCode.Mouse0);
@@ -41,7 +41,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B2_RTheReloadAnimationLoadsANewRocket()
+    public void RTheReloadAnimationLoadsANewRocket()
     {
         Press(KeyCode.Mouse0);
         Press(KeyCode.R);
@@ -66,7 +66,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B2_AReloadFillsFromTheBoxOrGivesAllThatIsLeft()
+    public void AReloadFillsFromTheBoxOrGivesAllThatIsLeft()
     {
         Engine.Set(Ammo, "clipSize", 4);
         Press(KeyCode.R);
@@ -87,7 +87,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B2_NoReloadWhenFullOrTheBoxIsEmptyOrOneIsRunning()
+    public void NoReloadWhenFullOrTheBoxIsEmptyOrOneIsRunning()
     {
         Press(KeyCode.R);
         Assert.False(Master.IsReloading);
@@ -111,7 +111,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B3_TheDisplayShowsBothCounts()
+    public void TheDisplayShowsBothCounts()
     {
         Assert.Equal("1", Field("InputFieldCurrentAmmo"));
         Assert.Equal("3", Field("InputFieldCarriedAmmo"));
@@ -136,7 +136,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B4_TheRocketActsOnItsFirstHitOnlyOnEnemiesInItsBlast()
+    public void TheRocketActsOnItsFirstHitOnlyOnEnemiesInItsBlast()
     {
         Engine.Set(level.zombie.GetComponent<Enemy_TakeDamage>(), "health", 150);
         GameObject crate = Box("Crate", -8, 1, 40), far = Box("Far", -6, 1, 50, "Enemy");
@@ -167,7 +167,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B4_OnlyTheRocketThatHitsActsAndOncePerEnemy()
+    public void OnlyTheRocketThatHitsActsAndOncePerEnemy()
     {
         // The zombie, with two colliders, stands far off and the rocket flies straight, so that a
         // reloaded rocket is held when the first one hits.
@@ -188,7 +188,7 @@ public class BazookaTests : LevelTest
     }
 
     [Fact]
-    public void B5_AResetOrDisablingTheBazookaEndsARunningReload()
+    public void AResetOrDisablingTheBazookaEndsARunningReload()
     {
         Press(KeyCode.Mouse0);
         Press(KeyCode.R);

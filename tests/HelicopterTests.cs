@@ -8,7 +8,7 @@ public class HelicopterTests : LevelTest
     Helicopter_Master Master => level.helicopter.GetComponent<Helicopter_Master>();
 
     [Fact]
-    public void H1_HoldingMouse0LaunchesAPairOnceASecondOnlyFromInside()
+    public void HoldingMouse0LaunchesAPairOnceASecondOnlyFromInside()
     {
         Press(KeyCode.Mouse0, 1.5f);
         Assert.Equal(4, Count("instantiated Missile(Clone)"));
@@ -21,7 +21,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H2_MissilesHitNazillaAndDamageIt()
+    public void MissilesHitNazillaAndDamageIt()
     {
         Press(KeyCode.Mouse0);
         Engine.Run(2);
@@ -32,7 +32,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H2_BlastReachesOnlyEnemiesWithinRadiusOnItsLayers()
+    public void BlastReachesOnlyEnemiesWithinRadiusOnItsLayers()
     {
         Box("Wall", 0, 10, 100).GetComponent<BoxCollider>().size = new Vector3(100, 100, 2);
         GameObject hit = Box("Hit", 1, 10, 105, "Enemy"), otherLayer = Box("OtherLayer", -1, 10, 105, "Enemy");
@@ -51,7 +51,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H2_AMissileThatHitsNothingIsGoneAfter20Seconds()
+    public void AMissileThatHitsNothingIsGoneAfter20Seconds()
     {
         level.nazilla.SetActive(false);
         level.helicopter.transform.position = new Vector3(0, 3000, 0);
@@ -63,7 +63,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H3_HoldingMouse1FiresTheGunTwiceASecondOnlyFromInside()
+    public void HoldingMouse1FiresTheGunTwiceASecondOnlyFromInside()
     {
         int shots = 0;
         Master.EventFireGun += () => shots++;
@@ -76,7 +76,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H4_ExitPutsThePlayerOnFootAtTheExitPoint()
+    public void ExitPutsThePlayerOnFootAtTheExitPoint()
     {
         Engine.Step();
         Press(KeyCode.E);
@@ -100,7 +100,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H5_DamageDestroysTheHelicopterOnlyAtZeroAndExplodesItWithThePlayerOut()
+    public void DamageDestroysTheHelicopterOnlyAtZeroAndExplodesItWithThePlayerOut()
     {
         Engine.Step();
         var damage = level.helicopter.GetComponent<Helicopter_TakeDamage>();
@@ -127,7 +127,7 @@ public class HelicopterTests : LevelTest
     }
 
     [Fact]
-    public void H5_ACollisionWithNazillaDestroysTheHelicopterAtOnce()
+    public void ACollisionWithNazillaDestroysTheHelicopterAtOnce()
     {
         level.nazilla.transform.position = new Vector3(0, 0, 20);
         Engine.Run(0.2f);

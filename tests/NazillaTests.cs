@@ -19,7 +19,7 @@ public class NazillaTests : LevelTest
     }
 
     [Fact]
-    public void N1_TheClosestLiveTargetWithin2000IsAcquired()
+    public void TheClosestLiveTargetWithin2000IsAcquired()
     {
         Assert.Same(level.rifleman.transform, LastAcquired(0.6f));
 
@@ -32,7 +32,7 @@ public class NazillaTests : LevelTest
     }
 
     [Fact]
-    public void N2_NazillaPursuesItsTargetAndTellsWhenItIsNear()
+    public void NazillaPursuesItsTargetAndTellsWhenItIsNear()
     {
         var near = new List<bool>();
         Master.OnNearTarget += near.Add;
@@ -50,7 +50,7 @@ public class NazillaTests : LevelTest
     }
 
     [Fact]
-    public void N3_AGobbleDestroysAFriendAfterFourSeconds()
+    public void AGobbleDestroysAFriendAfterFourSeconds()
     {
         int friends = 0;
         Master.OnFriendlyAIGobleld += () => friends++;
@@ -66,7 +66,7 @@ public class NazillaTests : LevelTest
     [Theory]
     [InlineData(35f, 183f, false)]      // within the pursuit's reach, but beyond the attack's 30
     [InlineData(25f, 170f, true)]       // near enough, but the Animator never reaches Zombie_Eating
-    public void N3_AGobbleNeedsTheEatingStateAndThirtyUnits(float reach, float z, bool neverEats)
+    public void AGobbleNeedsTheEatingStateAndThirtyUnits(float reach, float z, bool neverEats)
     {
         Engine.Set(level.nazilla.GetComponent<Nazilla_Pursue>(), "reach", reach);
         if (neverEats)
@@ -80,7 +80,7 @@ public class NazillaTests : LevelTest
     }
 
     [Fact]
-    public void N4_HealthFollowsDamageUntilNazillaDies()
+    public void HealthFollowsDamageUntilNazillaDies()
     {
         int weak = 0, dead = 0;
         Nazilla_Health.HealthHalf onWeak = () => weak++;
@@ -119,7 +119,7 @@ public class NazillaTests : LevelTest
     }
 
     [Fact]
-    public void N5_NazillaAboveOneIsPutBackOnTheFloor()
+    public void NazillaAboveOneIsPutBackOnTheFloor()
     {
         level.nazilla.GetComponent<Nazilla_Pursue>().enabled = false;
         level.nazilla.transform.position = new Vector3(0, 1, 500);
@@ -133,7 +133,7 @@ public class NazillaTests : LevelTest
     }
 
     [Fact]
-    public void G1_TheGameManagerRaisesGameOverAndVictory()
+    public void TheGameManagerRaisesGameOverAndVictory()
     {
         var gameManager = level.gameManager.GetComponent<GameManager_Master>();
         int gameOver = 0, victory = 0;

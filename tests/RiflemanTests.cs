@@ -6,7 +6,7 @@ using Xunit;
 public class RiflemanTests : LevelTest
 {
     [Fact]
-    public void R1_TheRiflemanShootsNazillaAndHisBulletsHurtIt()
+    public void TheRiflemanShootsNazillaAndHisBulletsHurtIt()
     {
         Engine.Run(2);
         Assert.True(Count("played MachineGun") >= 1);
@@ -19,7 +19,7 @@ public class RiflemanTests : LevelTest
     }
 
     [Fact]
-    public void R1_HeFiresOnlyAtAnActiveTargetWithin400InSight()
+    public void HeFiresOnlyAtAnActiveTargetWithin400InSight()
     {
         level.nazilla.GetComponent<Nazilla_Pursue>().enabled = false;
         level.nazilla.SetActive(false);
@@ -34,7 +34,7 @@ public class RiflemanTests : LevelTest
     }
 
     [Fact]
-    public void R1_WithoutATargetTheRifleAimsForward()
+    public void WithoutATargetTheRifleAimsForward()
     {
         Engine.Set(level.rifleman.GetComponent<NPC_Aim>(), "target", null);
         Engine.Run(0.1f);
@@ -42,7 +42,7 @@ public class RiflemanTests : LevelTest
     }
 
     [Fact]
-    public void R2_TheRiflemanWarnsNotBefore30SecondsAndThenEvery40()
+    public void TheRiflemanWarnsNotBefore30SecondsAndThenEvery40()
     {
         Assert.Equal(1, Count("played LevelStartVoice"));
         level.nazilla.GetComponent<Nazilla_Pursue>().enabled = false;
@@ -58,7 +58,7 @@ public class RiflemanTests : LevelTest
     }
 
     [Fact]
-    public void R2_HeSpeaksWhenNazillaWeakensAndDies()
+    public void HeSpeaksWhenNazillaWeakensAndDies()
     {
         Engine.Step();
         var damage = level.nazilla.GetComponent<Nazilla_TakeDamage>();
