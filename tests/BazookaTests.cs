@@ -7,7 +7,7 @@ public class BazookaTests : LevelTest
 {
     Bazooka_Master Master => level.bazooka.GetComponent<Bazooka_Master>();
     Bazooka_Ammo Ammo => level.bazooka.GetComponent<Bazooka_Ammo>();
-    Player_AmmoBox.AmmoTypes Box => level.player.GetComponent<Player_AmmoBox>().typesOfAmmunition[0];
+    Player_AmmoBox.AmmoTypes RocketAmmo => level.player.GetComponent<Player_AmmoBox>().typesOfAmmunition[0];
     GameObject HeldRocket => level.bazooka.transform.FindChild("Rocket(Clone)")?.gameObject;
 
     public BazookaTests()
@@ -53,7 +53,7 @@ public class BazookaTests : LevelTest
         Assert.False(Master.IsReloading);
         Assert.True(Master.BazookaIsLoaded);
         Assert.Equal(1, Ammo.currentAmmo);
-        Assert.Equal(2, Box.ammoCurrentCarried);
+        Assert.Equal(2, RocketAmmo.ammoCurrentCarried);
         Assert.Equal(0, HeldRocket.transform.localPosition.x);
         Assert.Equal(1, HeldRocket.transform.localPosition.z, 3);
 
@@ -72,18 +72,18 @@ public class BazookaTests : LevelTest
         Press(KeyCode.R);
         Engine.Run(1.6f);
         Assert.Equal(4, Ammo.currentAmmo);
-        Assert.Equal(0, Box.ammoCurrentCarried);
+        Assert.Equal(0, RocketAmmo.ammoCurrentCarried);
 
         // Without an Animator the reload comes after reloadTime.
         Engine.Set(Ammo, "myAnimator", null);
         Engine.Set(Ammo, "clipSize", 10);
-        Box.ammoCurrentCarried = 2;
+        RocketAmmo.ammoCurrentCarried = 2;
         Press(KeyCode.R);
         Engine.Run(1.4f);
         Assert.Equal(4, Ammo.currentAmmo);
         Engine.Run(0.2f);
         Assert.Equal(6, Ammo.currentAmmo);
-        Assert.Equal(0, Box.ammoCurrentCarried);
+        Assert.Equal(0, RocketAmmo.ammoCurrentCarried);
     }
 
     [Fact]
@@ -99,12 +99,12 @@ public class BazookaTests : LevelTest
         Assert.Equal(1, Count("Reload triggered"));
 
         Engine.Run(2);
-        Box.ammoCurrentCarried = 0;
+        RocketAmmo.ammoCurrentCarried = 0;
         Press(KeyCode.Mouse0);
         Press(KeyCode.R);
         Assert.False(Master.IsReloading);
 
-        Box.ammoCurrentCarried = 2;
+        RocketAmmo.ammoCurrentCarried = 2;
         Engine.Set(Ammo, "ammoName", "Shell");
         Press(KeyCode.R);
         Assert.False(Master.IsReloading);
@@ -125,7 +125,7 @@ public class BazookaTests : LevelTest
         Assert.Equal("1", Field("InputFieldCurrentAmmo"));
         Assert.Equal("2", Field("InputFieldCarriedAmmo"));
 
-        Box.ammoCurrentCarried = 7;
+        RocketAmmo.ammoCurrentCarried = 7;
         level.player.GetComponent<Player_Master>().CallEventAmmoChanged();
         Assert.Equal("7", Field("InputFieldCarriedAmmo"));
     }
