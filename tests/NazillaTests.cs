@@ -53,7 +53,7 @@ public class NazillaTests : LevelTest
     public void AGobbleDestroysAFriendAfterFourSeconds()
     {
         int friends = 0;
-        Master.OnFriendlyAIGobleld += () => friends++;
+        Master.OnFriendlyAIGobbled += () => friends++;
         level.nazilla.transform.position = new Vector3(20, 0, 170);
         Engine.Run(3.9f);
         Assert.True(level.rifleman != null);

@@ -23,7 +23,7 @@ namespace WeekendDrive{
         /// <summary>
         /// Raised by the attack when a non-player target is eaten.
         /// </summary>
-        public event FriendlyAIGobbled OnFriendlyAIGobleld;
+        public event FriendlyAIGobbled OnFriendlyAIGobbled;
 
         public delegate void TargetAcquired (Transform target);
         public event TargetAcquired OnTargetAcquired;
@@ -49,8 +49,8 @@ namespace WeekendDrive{
 
         public void CallEventFriendlyAIGobbled ()
         {
-            if (OnFriendlyAIGobleld != null) {
-                OnFriendlyAIGobleld ();
+            if (OnFriendlyAIGobbled != null) {
+                OnFriendlyAIGobbled ();
             }
         }
 
