@@ -14,7 +14,7 @@ namespace FENDEVEX
 
 		private void Start()
 		{
-			SetInititalReferences();
+			SetInitialReferences();
 
 			bulletMasterScript.OnHitDefault += DisableMyRenderers;				//Only disables the mesh not the main particle system. 
 																				//This is more important if you are using particles accross multiple guns.
@@ -31,7 +31,7 @@ namespace FENDEVEX
 
 
 
-		private void SetInititalReferences()
+		private void SetInitialReferences()
 		{
 			myTransform = transform;
 			bulletMasterScript = GetComponent<BazookaBullet_Master>();
