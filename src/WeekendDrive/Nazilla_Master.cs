@@ -34,7 +34,7 @@ namespace WeekendDrive{
         public delegate void NearTarget (bool isNear);
         public event NearTarget OnNearTarget;
 
-        public delegate void DeductHealth (int health);
+        public delegate void DeductHealth (int damage);
         public event DeductHealth OnDeductHealth;
 
         public delegate void SpitEventHandler ();
@@ -75,13 +75,10 @@ namespace WeekendDrive{
             }
         }
 
-        /// <summary>
-        /// The parameter is the damage to subtract, not a new health value.
-        /// </summary>
-        public void CallEventDeductHealth (int health)
+        public void CallEventDeductHealth (int damage)
         {
             if (OnDeductHealth != null) {
-                OnDeductHealth (health);
+                OnDeductHealth (damage);
             }
         }
 
