@@ -319,7 +319,6 @@ namespace FENDEVEX
 			// in its OnEnable, which runs inside Instantiate, so the bullet is parented there.
 			GameObject currentBullet = (GameObject)Instantiate(bullet, myTransform.position, myTransform.rotation, myTransform);
 
-			currentBullet.transform.parent = myTransform;
 			// Set after parenting, so the position is relative to the bazooka.
 			currentBullet.transform.localPosition = localSpawnPosition;
 		}
